@@ -25,7 +25,7 @@ public static class Scene
 		Labels.Clear();
 		foreach (Type type in new[] { typeof(MainPublisher), typeof(SoundManager), typeof(Interior_Item_Category), typeof(Option_window) })
 			Make(type, type.Name, null);
-		Window = Objects.Last(o => o.name == "Option_window");
+		Window = Objects.Find(o => o.name == "Option_window");
 		Window.SetActive(false);
 		Objects.Find(o => o.name == "Interior_Item_Category").SetActive(false);
 		foreach (GameObject child in Objects.ToArray())

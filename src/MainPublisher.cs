@@ -110,6 +110,8 @@ public class MainPublisher : MonoBehaviour {
 	{
 		PlayerPrefs.DeleteAll();
 		Load();
+		Fever_Time = 0;
+		DoubleMode = false;
 		SoundManager.me.BGM_On();
 		SoundManager.me.Sound_On();
 	}

@@ -247,11 +247,12 @@ public class OptionWindowTests
 		M.GetGold(500);
 		M.GetCrystal(7);
 		Click("BGM_Switch");
+		Click("ChdeCheck GOOGLEPLAY");
 		Click("ChdeCheck 회복");
 		Assert.Equal(0m, M.Gold);
 		Assert.Equal(0m, M.Crystal);
 		Assert.Equal(0, GaCaData.BGM);
-		Assert.False(SoundManager.me.BGM_Source.mute);
+		Assert.False(SoundManager.me.BGM_Source.mute || M.DoubleMode);
 		Assert.Equal("", PlayerPrefs.GetString("Gold"));
 	}
 
