@@ -74,7 +74,7 @@ public class Option_window : MonoBehaviour {
 			break;
 		}
 
-		if(UM_GameServiceManager.instance.ConnectionSate != UM_ConnectionState.CONNECTED)
+		if(UM_GameServiceManager.Instance.ConnectionSate != UM_ConnectionState.CONNECTED)
 		{
 			UM_GameServiceManager.Instance.Connect();
 		}
@@ -705,7 +705,7 @@ public class Option_window : MonoBehaviour {
 
 	public void OpenSave()
 	{
-		if(UM_GameServiceManager.instance.ConnectionSate != UM_ConnectionState.CONNECTED)
+		if(UM_GameServiceManager.Instance.ConnectionSate != UM_ConnectionState.CONNECTED)
 		{
 			Login_forSave_Btn.SetActive(true);
 			Save_Btn.SetActive(false);
@@ -720,7 +720,7 @@ public class Option_window : MonoBehaviour {
 
 	public void OpenLoad()
 	{
-		if(UM_GameServiceManager.instance.ConnectionSate != UM_ConnectionState.CONNECTED)
+		if(UM_GameServiceManager.Instance.ConnectionSate != UM_ConnectionState.CONNECTED)
 		{
 			Login_forLoad_Btn.SetActive(true);
 			Load_Btn.SetActive(false);
@@ -780,12 +780,12 @@ public class Option_window : MonoBehaviour {
 
 	public void Init()
 	{
-		if(UM_GameServiceManager.instance.ConnectionSate != UM_ConnectionState.CONNECTED)
+		if(UM_GameServiceManager.Instance.ConnectionSate != UM_ConnectionState.CONNECTED)
 		{
 			UM_GameServiceManager.Instance.Connect();
 		}
 		
-		if(UM_GameServiceManager.instance.ConnectionSate != UM_ConnectionState.CONNECTED)
+		if(UM_GameServiceManager.Instance.ConnectionSate != UM_ConnectionState.CONNECTED)
 		{
 			Login_forLoad_Btn.SetActive(true);
 			Login_forSave_Btn.SetActive(true);

@@ -6,8 +6,7 @@ public enum UM_ConnectionState { DISCONNECTED, CONNECTED }
 
 public class UM_GameServiceManager
 {
-	public static UM_GameServiceManager instance = new UM_GameServiceManager();
-	public static UM_GameServiceManager Instance { get { return instance; } }
+	public static UM_GameServiceManager Instance = new UM_GameServiceManager();
 
 	public UM_ConnectionState ConnectionSate = UM_ConnectionState.DISCONNECTED;
 	// No network: signing in fails. Only a test sets it.

@@ -15,7 +15,7 @@ public class OptionWindowTests
 	public OptionWindowTests()
 	{
 		PlayerPrefs.DeleteAll();
-		UM_GameServiceManager.instance = new UM_GameServiceManager();
+		UM_GameServiceManager.Instance = new UM_GameServiceManager();
 		SavedGamesServer.GooglePlay = new SavedGamesServer();
 		SavedGamesServer.GameCenter = new SavedGamesServer();
 		Console.SetOut(console);
@@ -49,7 +49,7 @@ public class OptionWindowTests
 		Assert.Equal(new Vector3(0, -73, 0), W.Help_btn.transform.localPosition);
 		Assert.Equal(new Vector3(160, -73, 0), W.dalnenia_btn.transform.localPosition);
 		Assert.Equal(new Vector3(-160, -73, 0), W.Drip_btn.transform.localPosition);
-		Assert.Equal(UM_ConnectionState.CONNECTED, UM_GameServiceManager.instance.ConnectionSate);
+		Assert.Equal(UM_ConnectionState.CONNECTED, UM_GameServiceManager.Instance.ConnectionSate);
 	}
 
 	[Fact]
@@ -323,11 +323,11 @@ public class OptionWindowTests
 	[Fact]
 	public void Init_signs_in_and_shows_the_save_and_load_buttons()
 	{
-		UM_GameServiceManager.instance.Offline = true;
+		UM_GameServiceManager.Instance.Offline = true;
 		Click("Init");
 		Assert.True(W.Login_forSave_Btn.activeSelf && W.Login_forLoad_Btn.activeSelf);
 		Assert.False(W.Save_Btn.activeSelf || W.Load_Btn.activeSelf);
-		UM_GameServiceManager.instance.Offline = false;
+		UM_GameServiceManager.Instance.Offline = false;
 		Click("Init");
 		Assert.True(W.Save_Btn.activeSelf && W.Load_Btn.activeSelf);
 		Assert.False(W.Login_forSave_Btn.activeSelf || W.Login_forLoad_Btn.activeSelf);
