@@ -96,7 +96,7 @@ public class MainPublisher : MonoBehaviour {
 		}
 	}
 
-	public void FiverModeStart(float Seconds, bool Add)
+	public void FeverModeStart(float Seconds, bool Add)
 	{
 		Fever_Time = Add ? Fever_Time + Seconds : Seconds;
 	}

@@ -189,7 +189,7 @@ public class Option_window : MonoBehaviour {
 					SoundManager.me.Congretu();
 					PlayerPrefs.SetInt(Checksum_Drip, 1);
 					MainPublisher.me.GetCrystal(GaCaData.CrystalGetValue[RestoreNumber]);
-					MainPublisher.me.FiverModeStart(60f, false);
+					MainPublisher.me.FeverModeStart(60f, false);
 				}
 				else
 				{
@@ -244,7 +244,7 @@ public class Option_window : MonoBehaviour {
 					PlayerPrefs.SetInt(Checksum_Drip, 1);
 					MainPublisher.me.GetGold(99990000m);
 					MainPublisher.me.DoubleMode = true;
-					MainPublisher.me.FiverModeStart(5f, false);
+					MainPublisher.me.FeverModeStart(5f, false);
 					MainPublisher.me.PopupAllClose();
 				}
 				else{
@@ -261,7 +261,7 @@ public class Option_window : MonoBehaviour {
 					PlayerPrefs.SetInt(Checksum_Drip, 1);
 					MainPublisher.me.GetGold(100000000m);
 					MainPublisher.me.DoubleMode = true;
-					MainPublisher.me.FiverModeStart(5f, false);
+					MainPublisher.me.FeverModeStart(5f, false);
 					MainPublisher.me.PopupAllClose();
 				}
 				else{
@@ -624,7 +624,7 @@ public class Option_window : MonoBehaviour {
 				MainPublisher.me.PopupAllClose();
 
 				MainPublisher.me.DoubleMode = true;
-				MainPublisher.me.FiverModeStart(30f, false);
+				MainPublisher.me.FeverModeStart(30f, false);
 				break;
 
 			case "좋아요오만으루":
@@ -635,7 +635,7 @@ public class Option_window : MonoBehaviour {
 				MainPublisher.me.PopupAllClose();
 				
 				MainPublisher.me.DoubleMode = true;
-				MainPublisher.me.FiverModeStart(30f, false);
+				MainPublisher.me.FeverModeStart(30f, false);
 				break;
 				
 			default:
