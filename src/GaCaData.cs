@@ -14,19 +14,19 @@ public static class GaCaData {
 		Sound = PlayerPrefs.GetInt("Sound", 0);
 		Ending_Count = PlayerPrefs.GetInt("Ending_Count", 0);
 
-		for (int i = 0; i < MainPublisher.me.Furniture_Have_Quantoty.Length; i ++)
+		for (int i = 0; i < MainPublisher.me.Furniture_Have_Quantity.Length; i ++)
 		{
-			MainPublisher.me.Furniture_Have_Quantoty[i] = PlayerPrefs.GetInt("Furniture_Have_Quantoty" + i, 0);
-			MainPublisher.me.Furniture_Possible_Quantoty[i] = PlayerPrefs.GetInt("Furniture_Possible_Quantoty" + i, 0);
+			MainPublisher.me.Furniture_Have_Quantity[i] = PlayerPrefs.GetInt("Furniture_Have_Quantoty" + i, 0);
+			MainPublisher.me.Furniture_Possible_Quantity[i] = PlayerPrefs.GetInt("Furniture_Possible_Quantoty" + i, 0);
 		}
 	}
 
 	public static void Save_Furniture_count(int num, bool Have)
 	{
-		PlayerPrefs.SetInt("Furniture_Possible_Quantoty" + num, MainPublisher.me.Furniture_Possible_Quantoty[num]);
+		PlayerPrefs.SetInt("Furniture_Possible_Quantoty" + num, MainPublisher.me.Furniture_Possible_Quantity[num]);
 		if(Have)
 		{
-			PlayerPrefs.SetInt("Furniture_Have_Quantoty" + num, MainPublisher.me.Furniture_Have_Quantoty[num]);
+			PlayerPrefs.SetInt("Furniture_Have_Quantoty" + num, MainPublisher.me.Furniture_Have_Quantity[num]);
 		}
 	}
 }

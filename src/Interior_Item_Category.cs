@@ -18,7 +18,7 @@ public class Interior_Item_Category : MonoBehaviour {
 		{
 			if(Furniture_Category[i] == category)
 			{
-				Count_Label[i].text = MainPublisher.me.Furniture_Have_Quantoty[i] + "/" + MainPublisher.me.Furniture_Possible_Quantoty[i];
+				Count_Label[i].text = MainPublisher.me.Furniture_Have_Quantity[i] + "/" + MainPublisher.me.Furniture_Possible_Quantity[i];
 			}
 		}
 	}

@@ -9,7 +9,7 @@ public class MainPublisher : MonoBehaviour {
 	public int Honor, Person_Count;
 	public bool DoubleMode;
 	public float Fever_Time;
-	public int[] Furniture_Have_Quantoty = new int[19], Furniture_Possible_Quantoty = new int[19];
+	public int[] Furniture_Have_Quantity = new int[19], Furniture_Possible_Quantity = new int[19];
 	public Achievement_Manager AM;
 
 	public GameObject REFUND_PANEL, Package_Popup, Sale_Popup, Ending;

@@ -10,7 +10,7 @@ public abstract class Merged_Save {
 	{
 		MainPublisher mp = MainPublisher.me;
 		Server.Write(Save_Name, string.Join("/", mp.Gold, mp.Crystal, mp.Honor, GaCaData.Ending_Count,
-			string.Join("/", mp.Furniture_Have_Quantoty), string.Join("/", mp.Furniture_Possible_Quantoty)));
+			string.Join("/", mp.Furniture_Have_Quantity), string.Join("/", mp.Furniture_Possible_Quantity)));
 
 		Option_window.me.Waiting.SetActive(false);
 		Option_window.me.Save_Fin.SetActive(true);
@@ -41,11 +41,11 @@ public abstract class Merged_Save {
 		GaCaData.Ending_Count = int.Parse(Values[3]);
 		PlayerPrefs.SetInt("Ending_Count", GaCaData.Ending_Count);
 
-		int Count = mp.Furniture_Have_Quantoty.Length;
+		int Count = mp.Furniture_Have_Quantity.Length;
 		for (int i = 0; i < Count; i ++)
 		{
-			mp.Furniture_Have_Quantoty[i] = int.Parse(Values[4 + i]);
-			mp.Furniture_Possible_Quantoty[i] = int.Parse(Values[4 + Count + i]);
+			mp.Furniture_Have_Quantity[i] = int.Parse(Values[4 + i]);
+			mp.Furniture_Possible_Quantity[i] = int.Parse(Values[4 + Count + i]);
 			GaCaData.Save_Furniture_count(i, true);
 		}
 

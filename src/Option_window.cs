@@ -385,12 +385,12 @@ public class Option_window : MonoBehaviour {
 				{
 					SoundManager.me.Congretu();
 					PlayerPrefs.SetInt(Checksum_Drip, 1);
-					MainPublisher.me.Furniture_Have_Quantoty[18] ++;
-					MainPublisher.me.Furniture_Possible_Quantoty[18] ++;
+					MainPublisher.me.Furniture_Have_Quantity[18] ++;
+					MainPublisher.me.Furniture_Possible_Quantity[18] ++;
 					Interior_Item_Category.me.TextUpdate(5);
 					GaCaData.Save_Furniture_count(18, true);
 
-					if(MainPublisher.me.Furniture_Have_Quantoty[3] == 1)
+					if(MainPublisher.me.Furniture_Have_Quantity[3] == 1)
 					{
 						MainPublisher.me.AM.Arch_Get(43);
 					}

@@ -227,7 +227,7 @@ public class OptionWindowTests
 			Assert.Contains("Cancel", Heard());
 		}
 		Assert.Equal(0m, M.Gold);
-		Assert.Equal(0, M.Furniture_Have_Quantoty[18]);
+		Assert.Equal(0, M.Furniture_Have_Quantity[18]);
 	}
 
 	[Fact]
@@ -342,8 +342,8 @@ public class OptionWindowTests
 		M.GetGold(100);
 		M.GetCrystal(20);
 		M.GetHonor(3, true);
-		M.Furniture_Have_Quantoty[18] = 1;
-		M.Furniture_Possible_Quantoty[2] = 4;
+		M.Furniture_Have_Quantity[18] = 1;
+		M.Furniture_Possible_Quantity[2] = 4;
 		GaCaData.Ending_Count = 2;
 		Click("CloudSave");
 		Assert.False(W.Waiting.activeSelf);
@@ -358,8 +358,8 @@ public class OptionWindowTests
 		Assert.Equal(100m, M.Gold);
 		Assert.Equal(20m, M.Crystal);
 		Assert.Equal(3, M.Honor);
-		Assert.Equal(1, M.Furniture_Have_Quantoty[18]);
-		Assert.Equal(4, M.Furniture_Possible_Quantoty[2]);
+		Assert.Equal(1, M.Furniture_Have_Quantity[18]);
+		Assert.Equal(4, M.Furniture_Possible_Quantity[2]);
 		Assert.Equal(2, GaCaData.Ending_Count);
 	}
 
