@@ -80,22 +80,22 @@ public class Option_window : MonoBehaviour {
 		}
 	}
 
-	void Option_Switch(ref int Value, string Name, GameObject gumji)
+	void Option_Switch(ref int Value, string Name, GameObject Label)
 	{
-		gumji.transform.parent.gameObject.SetActive (false);
-		gumji.transform.parent.gameObject.SetActive (true);
+		Label.transform.parent.gameObject.SetActive (false);
+		Label.transform.parent.gameObject.SetActive (true);
 		if(Value == 1)
 		{
 			Value = 0;
 			SoundManager.me.PlaceSetting();
 			PlayerPrefs.SetInt(Name, 0);
-			gumji.SetActive (false);
+			Label.SetActive (false);
 		}
 		else{
 			Value = 1;
 			SoundManager.me.Cancel();
 			PlayerPrefs.SetInt(Name, 1);
-			gumji.SetActive (true);
+			Label.SetActive (true);
 		}
 	}
 
